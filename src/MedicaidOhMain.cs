@@ -77,6 +77,7 @@ namespace WebEcs
             
             WriteCaptureFile("Initializing Web Script", 0);
             webScript = new WebScript();
+            webScript.InitializeWebScript();
             if (!Directory.Exists(webScript.sUploadDirectory)) { Directory.CreateDirectory(webScript.sUploadDirectory); }
             if (!Directory.Exists(webScript.sDownloadDirectory)) { Directory.CreateDirectory(webScript.sDownloadDirectory); }
             

@@ -2,7 +2,6 @@ using System.IO;
 using System.Xml;
 using Microsoft.Win32;
 using System.Windows.Forms;
-using Braronor.WebEcs;
 
 namespace WebEcs
 {
