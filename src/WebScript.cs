@@ -109,19 +109,25 @@ namespace WebEcs
 				// With no resolver, external DTDs and entities referenced by the file are not
 				// fetched.
 				xtrReader.XmlResolver = null;
-
-				// Eat Up First Line.
-					xtrReader.Read();
-
-				// IsStartElement moves past whitespace and comments before testing. Names are
-				// matched at any depth, so the root and wrapper elements just pass through
-				// unmatched.
-				while (xtrReader.Read())
+				try
 				{
-					if (xtrReader.IsStartElement())
+					// Eat Up First Line.
+						xtrReader.Read();
+
+					// IsStartElement moves past whitespace and comments before testing. Names are
+					// matched at any depth, so the root and wrapper elements just pass through
+					// unmatched.
+					while (xtrReader.Read())
 					{
-						ProcessXmlElement (xtrReader);
+						if (xtrReader.IsStartElement())
+						{
+							ProcessXmlElement (xtrReader);
+						}
 					}
+				}
+				finally
+				{
+					xtrReader.Close();
 				}
 			}
 		}
