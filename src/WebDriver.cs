@@ -18,11 +18,7 @@ namespace WebEcsLibrary
 
 		public void Navigate(WebBrowser wbBrowser, String sUrl)
 		{
-			xtwCaptureWriter.WriteStartElement("Entry");
-			xtwCaptureWriter.WriteAttributeString("Time", DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
-			xtwCaptureWriter.WriteString("Navigating to " + sUrl);
-			xtwCaptureWriter.WriteEndElement();
-			xtwCaptureWriter.Flush();
+			WebEcsBase.WriteCaptureEntry(xtwCaptureWriter, "Navigating to " + sUrl);
 			wbBrowser.Navigate(sUrl);
 		}
 	}

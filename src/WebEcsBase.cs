@@ -61,11 +61,19 @@ namespace WebEcsLibrary
 				XmlCaptureWriter.WriteStartDocument();
 				XmlCaptureWriter.WriteStartElement("EcsCapture");
 			}
-			XmlCaptureWriter.WriteStartElement("Entry");
-			XmlCaptureWriter.WriteAttributeString("Time", DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
-			XmlCaptureWriter.WriteString(sText);
-			XmlCaptureWriter.WriteEndElement();
-			XmlCaptureWriter.Flush();
+			WriteCaptureEntry(XmlCaptureWriter, sText);
+		}
+
+		/// <summary>
+		/// Writes one timed entry to a capture file, for the agent and for its web driver.
+		/// </summary>
+		public static void WriteCaptureEntry(XmlTextWriter xtwWriter, String sText)
+		{
+			xtwWriter.WriteStartElement("Entry");
+			xtwWriter.WriteAttributeString("Time", DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
+			xtwWriter.WriteString(sText);
+			xtwWriter.WriteEndElement();
+			xtwWriter.Flush();
 		}
 
 		public Boolean InitializeOsSpecifics()
