@@ -30,7 +30,7 @@ namespace WebEcs
 		private const string LOGON_FORM_ACTION = "LogonFormAction";
 		private const string INVALID_LOGON_MESSAGE = "InvalidLogonMessage";
 		private const string INVALID_USER_MESSAGE = "InvalidUserMessage";
-		private const string PASSWORD_EXPIRED_MESSSAGE = "PasswordExpiredMessage";
+		private const string PASSWORD_EXPIRED_MESSAGE = "PasswordExpiredMessage";
 		private const string NEW_PASSWORD_EDITBOX = "NewPasswordEditBox";
 		private const string REENTER_NEW_PASSWORD_EDITBOX = "ReEnterNewPasswordEditbox";
 		private const string CHANGE_PASSWORD_FORM_NAME = "ChangePasswordFormName";
@@ -213,7 +213,7 @@ namespace WebEcs
 				xtrReader.Read();
 				sInvalidUserMessage = xtrReader.ReadString();
 			}
-			if (xtrReader.Name == PASSWORD_EXPIRED_MESSSAGE)
+			if (xtrReader.Name == PASSWORD_EXPIRED_MESSAGE)
 			{
 				xtrReader.Read();
 				sPasswordExpiredMessage = xtrReader.ReadString();
