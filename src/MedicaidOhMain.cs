@@ -6,7 +6,6 @@ using System.Collections;
 using System.Windows.Forms;
 
 using WebEcsLibrary;
-using MethodInvoker = System.Windows.Forms.MethodInvoker;
 using IeDriver;
 using NativeWin32;
 using AutoDialog;
