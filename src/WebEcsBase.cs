@@ -16,6 +16,7 @@ namespace WebEcsLibrary
 		private const string ECS_ACTIVITY_FILE = @"c:\norrimex\ecs\EcsActivity.txt";
 		private const string ECS_CAPTURE_FILE = @"c:\norrimex\ecs\EcsCapture.xml";
 		private const string TRANSMIT_MODE = "TransmitMode";
+		private const string TIME_FORMAT = "yyyy-MM-dd HH:mm:ss";
 
 		public String sTransmitMode = "";
 		public XmlTextWriter XmlCaptureWriter;
@@ -45,7 +46,7 @@ namespace WebEcsLibrary
 
 		public void WriteActivityFile(String sText)
 		{
-			File.AppendAllText(ECS_ACTIVITY_FILE, DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + " " + sText + Environment.NewLine);
+			File.AppendAllText(ECS_ACTIVITY_FILE, DateTime.Now.ToString(TIME_FORMAT) + " " + sText + Environment.NewLine);
 		}
 
 		/// <summary>
@@ -70,7 +71,7 @@ namespace WebEcsLibrary
 		public static void WriteCaptureEntry(XmlTextWriter xtwWriter, String sText)
 		{
 			xtwWriter.WriteStartElement("Entry");
-			xtwWriter.WriteAttributeString("Time", DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
+			xtwWriter.WriteAttributeString("Time", DateTime.Now.ToString(TIME_FORMAT));
 			xtwWriter.WriteString(sText);
 			xtwWriter.WriteEndElement();
 			xtwWriter.Flush();
